@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no fields or behaviour; Start and Update are empty.
+/// </summary>
+public class BowScript : MonoBehaviour {
+
+	public BowScript() {
+	}
+	
+	// Use this for initialization
+	private void Start() {
+
+	}
+	
+	// Update is called once per frame
+	private void Update() {
+	
+	}
+}
