@@ -6,7 +6,7 @@ public class AllosaurusAttack : StateMachineBehaviour {
 
 	private int Attack = 30;
 
-	public void OnStateEnter(Animator animator){
+	public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex){
 		if(!playerStats){
 			playerStats = animator.GetComponent<AnimatorCreeps>().referencePlayer.GetComponent<PlayerStats>();
 		}

@@ -113,7 +113,9 @@ public class DragonAI : MonoBehaviour
 		// و  صحیح تشخیص انتخاب  تغییر  انیمیشن  
 		if ( curDistance >= maxDistance && curDistance <= reactionDistance)
 		{
-			_aiStat =  AIStat.jump;
+			// Jumps once, then flies to the target while it stays in range.
+			if (_aiStat != AIStat.walkPlayer)
+				_aiStat =  AIStat.jump;
 		}
 		else if ( curDistance > reactionDistance && pointDistance > 1f)
 		{

@@ -516,11 +516,11 @@ public class InventoryDB : MonoBehaviour
                 tempItem.count = countItem;
                 tempItem.durability = 300;
                 addItem(tempItem);
+                // addItem does not rebuild the slots, so the rebuild here shows the ingredients
+                // that were used up and the crafted item; addWeapon rebuilds them itself.
+                creatingSlots();
                 break;
         }
-        // addItem does not rebuild the slots, so the rebuild here shows the ingredients that were
-        // used up and the crafted item.
-        creatingSlots();
     }
 
     /// <summary>

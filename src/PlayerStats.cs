@@ -93,9 +93,6 @@ public class PlayerStats : MonoBehaviour
 
 	private void Start()
 	{
-		// Runs before the saved gold is loaded, so the bar text shows the old value until the next
-		// AddGold.
-		AddGold(0);
 		MySingletonClass.Instance.referencePlayer = base.gameObject;
 		// PosX marks a save in progress; gameIsOver deletes it so the next start is fresh.
 		if (!PlayerPrefs.HasKey("PosX"))
@@ -111,6 +108,8 @@ public class PlayerStats : MonoBehaviour
 			curEat = PlayerPrefs.GetFloat("curEat");
 			curWarmLevel = PlayerPrefs.GetFloat("curWarmLevel");
 		}
+		// After the saved gold is loaded, so the bar shows it.
+		AddGold(0);
 		diswarm = diswarming();
 		StartCoroutine(diswarm);
 	}

@@ -24,7 +24,7 @@ public class Vegetation : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col){
-		if(col.gameObject.GetComponentInParent<TestSoldierAttack>().isAttack && col.gameObject.CompareTag("weapon")){
+		if(col.gameObject.GetComponentInParent<TestSoldierAttack>()._heroStat == TestSoldierAttack.HeroState.attack && col.gameObject.CompareTag("weapon")){
 			curCount++;
 			// On the hit that reaches the count, one stick replaces the bush.
 			if(curCount == countOfKick){
