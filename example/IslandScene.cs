@@ -68,7 +68,7 @@ public class IslandScene
         firePlace = new GameObject("FirePlace", typeof(BoxCollider)) { tag = "FirePlace" };
         firePlace.transform.position = new Vector3(0f, 0f, -2f);
 
-        player = new GameObject("Player", typeof(AudioSource), typeof(Animator)) { tag = "Player" };
+        player = new GameObject("Player", typeof(AudioSource), typeof(Animator), typeof(CharacterController)) { tag = "Player" };
         stats = player.AddComponent<PlayerStats>();
         inventory = player.AddComponent<InventoryDB>();
         equip = player.AddComponent<PlayerEquipSystemBark>();

@@ -105,7 +105,7 @@ namespace UnityEngine
                 }
             }
             Send("OnGUI");
-            foreach (var doom in doomed.Where(d => d.time <= Time.now).ToList())
+            foreach (var doom in doomed.Where(d => d.time <= Time.now + 1e-6).ToList())
             {
                 doomed.Remove(doom);
                 Kill(doom.target);

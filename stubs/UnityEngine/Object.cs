@@ -293,7 +293,7 @@ namespace UnityEngine
             this.routine = routine;
         }
 
-        internal bool Due => owner.routines.Contains(this) && resumeFrame <= Time.frameCount && resumeTime <= Time.now;
+        internal bool Due => owner.routines.Contains(this) && resumeFrame <= Time.frameCount && resumeTime <= Time.now + 1e-6;
 
         /// <summary>
         /// null waits a frame; WaitForSeconds waits that much scaled time.
