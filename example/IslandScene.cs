@@ -65,6 +65,8 @@ public class IslandScene
         sunController.waterColorDay = new Color(0.2f, 0.5f, 0.7f);
         GameObject systemsCore = new GameObject("SystemsCore", typeof(PlaceItem));
         terrain = new GameObject("Terrain", typeof(BoxCollider)) { tag = "Terrain" };
+        terrain.transform.position = new Vector3(0f, -0.5f, 0f);
+        terrain.GetComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
         firePlace = new GameObject("FirePlace", typeof(BoxCollider)) { tag = "FirePlace" };
         firePlace.transform.position = new Vector3(0f, 0f, -2f);
 

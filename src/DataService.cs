@@ -17,12 +17,12 @@ public class DataService
     /// </summary>
     private static readonly Dictionary<TypeItem, int[]> recipes = new Dictionary<TypeItem, int[]>
     {
-        { TypeItem.Axe, new[] { 9, 2, 10, 1 } },
-        { TypeItem.PickAxe, new[] { 9, 3, 10, 1 } },
-        { TypeItem.Arrow, new[] { 10, 1, 9, 1 } },
-        { TypeItem.Soup, new[] { 30, 2, 9999, 100 } },
-        { TypeItem.CookingPot, new[] { 9, 3 } },
-        { TypeItem.BonFire, new[] { 10, 3, 7, 1 } }
+        { TypeItem.Axe, new[] { 9, 2, 10, 1 } },         // 2 stones, a branch
+        { TypeItem.PickAxe, new[] { 9, 3, 10, 1 } },     // 3 stones, a branch
+        { TypeItem.Arrow, new[] { 10, 1, 9, 1 } },       // a branch, a stone: 10 arrows
+        { TypeItem.Soup, new[] { 30, 2, 9999, 100 } },   // 2 mushrooms, the pot at 100 degrees
+        { TypeItem.CookingPot, new[] { 9, 3 } },         // 3 stones
+        { TypeItem.BonFire, new[] { 10, 3, 7, 1 } }      // 3 branches, a bark pile
     };
 
     public DataService(string databaseName)

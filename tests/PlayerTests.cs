@@ -156,7 +156,10 @@ public class PlayerTests : IslandTest
         Give(TypeItem.Arrow, 1);
         s.attack.isRanged = true;
         s.attack.AttackButtonClick();
-        EngineLoop.Run(1.1f);
+        EngineLoop.Run(0.5f);
+        Assert.Equal(1, s.player.GetComponent<Animator>().GetInteger("RangeAttack"));
+        EngineLoop.Run(0.6f);
+        Assert.Equal(0, s.player.GetComponent<Animator>().GetInteger("RangeAttack"));
         Assert.Equal(s.equip.weaponBox.transform.position, GameObject.Find("Arrow(Clone)").transform.position);
         Assert.Equal(0, Count(TypeItem.Arrow));
         Assert.Equal("0", s.arrowCounter.text);

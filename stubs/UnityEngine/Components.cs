@@ -17,14 +17,12 @@ namespace UnityEngine
     public enum WrapMode
     {
         Default,
-        Once,
-        Loop
+        Once
     }
 
     public class AnimationClip : Object
     {
         public float length = 1f;
-        public WrapMode wrapMode;
     }
 
     public class AnimationState
@@ -37,8 +35,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays one clip at a time; a clip that does not loop ends after its length, then the next
-    /// queued clip plays.
+    /// Plays one clip at a time; a clip ends after its length, then the next queued clip plays.
     /// </summary>
     public class Animation : Behaviour
     {
@@ -50,7 +47,7 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip clip, string newName)
         {
-            states[newName] = new AnimationState { name = newName, length = clip.length, wrapMode = clip.wrapMode };
+            states[newName] = new AnimationState { name = newName, length = clip.length };
         }
 
         public bool IsPlaying(string name) => playing?.name == name;
@@ -90,7 +87,7 @@ namespace UnityEngine
 
         internal override void Tick(float deltaTime)
         {
-            if (playing == null || playing.wrapMode == WrapMode.Loop || (playing.time += deltaTime * playing.speed) < playing.length)
+            if (playing == null || (playing.time += deltaTime * playing.speed) < playing.length)
             {
                 return;
             }
