@@ -141,6 +141,8 @@ public class InventoryDB : MonoBehaviour
         // The inventory list is queried 0.3 s after the call, while the cooking and weapon lists
         // are built in the same frame.
         yield return new WaitForSeconds(0.3f);
+        // A rebuild asked for meanwhile would have filled the container too; this one replaces it.
+        removingSlots(containerInventory);
 
         List<ContentOfInventory> invList = dts._connection.Query<ContentOfInventory>("Select * From " + tableName);
 
@@ -516,11 +518,11 @@ public class InventoryDB : MonoBehaviour
                 tempItem.count = countItem;
                 tempItem.durability = 300;
                 addItem(tempItem);
-                // addItem does not rebuild the slots, so the rebuild here shows the ingredients
-                // that were used up and the crafted item; addWeapon rebuilds them itself.
-                creatingSlots();
                 break;
         }
+        // addItem does not rebuild the slots, so the rebuild here shows the ingredients that were
+        // used up and the crafted item.
+        creatingSlots();
     }
 
     /// <summary>

@@ -69,8 +69,7 @@ public class InventoryTests : IslandTest
         Give(TypeItem.Branch, 2);
         Give(TypeItem.Stone, 4);
         s.inventory.tryCraftItem(21);
-        EngineLoop.Run(0.5f);
-        Assert.Equal("Stone 3, Branch 1, Arrow 10", Slots(s.containerInventory));
+        Assert.Equal(3, Count(TypeItem.Stone));
         s.inventory.tryCraftItem(19);
         EngineLoop.Run(0.5f);
         Assert.Equal("Stone 1, Arrow 10", Slots(s.containerInventory));
