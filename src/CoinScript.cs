@@ -26,8 +26,7 @@ public class CoinScript : MonoBehaviour
         {
             GetComponent<AudioSource>().clip = takeCoinSound;
             GetComponent<AudioSource>().Play();
-            // Raises gold without updating the bar text, unlike AddGold.
-            _collider.GetComponent<PlayerStats>().goldValue++;
+            _collider.GetComponent<PlayerStats>().AddGold(1);
             // The short delay lets the pickup sound start before removal.
             Object.Destroy(base.gameObject, 0.2f);
         }

@@ -17,6 +17,8 @@ public class DataService
     /// </summary>
     private static readonly Dictionary<TypeItem, int[]> recipes = new Dictionary<TypeItem, int[]>
     {
+        { TypeItem.Knife, new[] { 9, 1, 10, 1 } },       // a stone, a branch
+        { TypeItem.SharpStick, new[] { 10, 1 } },        // a branch
         { TypeItem.Axe, new[] { 9, 2, 10, 1 } },         // 2 stones, a branch
         { TypeItem.PickAxe, new[] { 9, 3, 10, 1 } },     // 3 stones, a branch
         { TypeItem.Arrow, new[] { 10, 1, 9, 1 } },       // a branch, a stone: 10 arrows

@@ -107,6 +107,7 @@ public class PlayerStats : MonoBehaviour
 			curHealth = PlayerPrefs.GetFloat("curHealth");
 			curEat = PlayerPrefs.GetFloat("curEat");
 			curWarmLevel = PlayerPrefs.GetFloat("curWarmLevel");
+			UpdateHPBar();
 		}
 		// After the saved gold is loaded, so the bar shows it.
 		AddGold(0);

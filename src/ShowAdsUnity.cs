@@ -135,8 +135,7 @@ public class ShowAdsUnity : MonoBehaviour
         {
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
-                // A finished ad grants 25 gold; coinsForOneAds is not used.
-                PlayerStats.instance.AddGold(25);
+                PlayerStats.instance.AddGold(coinsForOneAds);
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");

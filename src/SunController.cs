@@ -49,7 +49,7 @@ public class SunController : MonoBehaviour
         RenderSettings.skybox.SetColor("_Tint", Color.gray);
         RenderSettings.ambientIntensity = 0.55f;
         sun.intensity = RenderSettings.ambientIntensity;
-        sunAxis.rotation = Quaternion.Euler(90f, sunAxis.rotation.y, sunAxis.rotation.z);
+        sunAxis.rotation = Quaternion.Euler(90f, sunAxis.rotation.eulerAngles.y, sunAxis.rotation.eulerAngles.z);
         Position.instance.GetComponent<Renderer>().sharedMaterial.SetColor("_HorizonColor", waterColorDay);
     }
 

@@ -79,11 +79,15 @@ public class CreatureTests
         patrol.points = new[] { new GameObject("A").transform, new GameObject("B").transform };
         patrol.points[0].position = new Vector3(0f, 0f, 5f);
         patrol.points[1].position = new Vector3(5f, 0f, 5f);
+        GameObject idle = new GameObject("Idle", typeof(NavMeshAgent));
+        idle.transform.position = new Vector3(3f, 0f, 3f);
+        idle.AddComponent<Patrol>().points = new Transform[0];
         EngineLoop.Run(1.4f);
         Assert.Equal(patrol.points[1].position, guard.GetComponent<NavMeshAgent>().destination);
         EngineLoop.Run(1.4f);
         Assert.Equal(patrol.points[0].position, guard.GetComponent<NavMeshAgent>().destination);
         Assert.InRange(guard.transform.position.x, 3f, 4.5f);
+        Assert.Equal(new Vector3(3f, 0f, 3f), idle.transform.position);
     }
 
     [Fact]

@@ -81,6 +81,14 @@ public class InventoryTests : IslandTest
         s.inventory.ForceCraft();
         Assert.Equal("PickAxe", s.inventory.dts.getWeaponWithId(20).name);
         Assert.Equal(1, Count(TypeItem.Stone));
+
+        Give(TypeItem.Branch, 1);
+        s.inventory.tryCraftItem(1);
+        Assert.Equal(300, s.inventory.dts.getWeaponWithId(1).durability);
+        Assert.Equal(0, Count(TypeItem.Stone) + Count(TypeItem.Branch));
+        s.warningCraft.SetActive(false);
+        s.inventory.tryCraftItem(15);
+        Assert.True(s.warningCraft.activeSelf);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class PlayerTests : IslandTest
@@ -93,10 +94,12 @@ public class PlayerTests : IslandTest
 
         PlayerStats loaded = new GameObject("Loaded").AddComponent<PlayerStats>();
         loaded.goldBarText = s.goldText;
-        loaded.hpImage = loaded.eatImage = loaded.warmImage = s.hpBar;
+        loaded.eatImage = loaded.warmImage = s.hpBar;
+        loaded.hpImage = new GameObject("HP").AddComponent<Image>();
         s.goldText.text = "";
         EngineLoop.Frame();
         Assert.Equal(300f, loaded.curHealth);
+        Assert.Equal(0.6f, loaded.hpImage.fillAmount);
         Assert.Equal("7", s.goldText.text);
     }
 

@@ -116,12 +116,13 @@ public class ScreenTests
     public void ChildrenMeshesBecomeOneMeshOnThisObject()
     {
         GameObject rocks = new GameObject("Rocks");
-        foreach (Vector3 place in new[] { new Vector3(1f, 0f, 0f), new Vector3(0f, 2f, 0f) })
+        foreach (Vector3 place in new[] { new Vector3(1f, 0f, 0f), new Vector3(0f, 2f, 0f), new Vector3(0f, 0f, 5f) })
         {
             GameObject child = new GameObject("Rock", typeof(MeshFilter));
             child.GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { Vector3.up } };
             child.transform.SetParent(rocks.transform);
             child.transform.localPosition = place;
+            child.SetActive(place.z == 0f);
         }
         rocks.AddComponent<CombineMeshes>();
         Assert.Equal(new[] { new Vector3(1f, 1f, 0f), new Vector3(0f, 3f, 0f) }, rocks.GetComponent<MeshFilter>().mesh.vertices);

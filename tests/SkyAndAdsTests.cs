@@ -14,8 +14,9 @@ public class SkyAndAdsTests : IslandTest
         s.inventory.tryCraftItem(19);
         s.ads.ShowForceCraftAd();
         Assert.NotNull(s.inventory.dts.getWeaponWithId(19));
+        s.ads.coinsForOneAds = 7;
         s.ads.ShowRewardedAd();
-        Assert.Equal("25", s.goldText.text);
+        Assert.Equal("7", s.goldText.text);
         Assert.False(s.warningAds.activeSelf);
     }
 
@@ -48,7 +49,10 @@ public class SkyAndAdsTests : IslandTest
         Assert.Equal(Color.gray, RenderSettings.skybox.GetColor("_Tint"));
         Assert.Equal(s.sunController.waterColorDay, water.GetColor("_HorizonColor"));
         Assert.Equal(0.55f, s.sunController.sun.intensity);
+        s.sunController.sunAxis.rotation = Quaternion.Euler(0f, 30f, 0f);
+        s.sunController.Start();
         Quaternion dawn = s.sunController.sunAxis.rotation;
+        Assert.Equal(Quaternion.Euler(90f, 30f, 0f).y, dawn.y, 4);
 
         s.sunController.dayLong = 60f;
         EngineLoop.Run(10f);

@@ -118,7 +118,7 @@ public class WorldTests : IslandTest
         Assert.Equal(45f, coin.transform.rotation.eulerAngles.y, 2);
 
         coin.SendMessage("OnTriggerEnter", PlayerCollider);
-        Assert.Equal(1, s.stats.goldValue);
+        Assert.Equal("1", s.goldText.text);
         Assert.True(coin.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(coin.GetComponent<CoinScript>().takeCoinSound, coin.GetComponent<AudioSource>().clip);
         EngineLoop.Run(0.1f);

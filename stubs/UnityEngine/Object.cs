@@ -40,7 +40,7 @@ namespace UnityEngine
             GameObject copy = (original as GameObject).Copy();
             copy.transform.localPosition = position;
             copy.transform.localRotation = rotation;
-            foreach (MonoBehaviour behaviour in copy.GetComponentsInChildren<MonoBehaviour>())
+            foreach (MonoBehaviour behaviour in copy.GetComponentsInChildren<MonoBehaviour>(true))
             {
                 behaviour.Wake();
             }
@@ -85,7 +85,7 @@ namespace UnityEngine
                 return;
             }
             activeSelf = value;
-            foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>())
+            foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>(true))
             {
                 if (value)
                 {
@@ -117,9 +117,13 @@ namespace UnityEngine
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
         public T GetComponentInChildren<T>() where T : class => GetComponentsInChildren<T>().FirstOrDefault();
 
-        public T[] GetComponentsInChildren<T>() where T : class
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
         {
-            return components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
+            if (!includeInactive && !activeInHierarchy)
+            {
+                return new T[0];
+            }
+            return components.OfType<T>().Concat(transform.children.SelectMany(c => c.gameObject.GetComponentsInChildren<T>(includeInactive))).ToArray();
         }
 
         public T GetComponentInParent<T>() where T : class

@@ -109,13 +109,19 @@ namespace UnityEngine
     /// </summary>
     public class NavMeshAgent : Behaviour
     {
-        public Vector3 destination;
+        private bool hasDestination;
+        private Vector3 target;
+        public Vector3 destination { get => target; set { target = value; hasDestination = true; } }
         public float speed = 3.5f;
         public bool autoBraking = true;
         public float remainingDistance => Vector3.Distance(transform.position, destination);
 
         internal override void Tick(float deltaTime)
         {
+            if (!hasDestination)
+            {
+                return;
+            }
             Vector3 way = destination - transform.position;
             transform.position = way.magnitude <= speed * deltaTime ? destination : transform.position + way.normalized * speed * deltaTime;
         }
