@@ -74,8 +74,7 @@ public class PlayerAttack : MonoBehaviour
     /// </summary>
     private void ChopTree(TypeHolder th)
     {
-        // The chop sound only plays when treeDamage exceeds 5, so the default of 4 is silent.
-        if (treeDamage > 5f)
+        if (treeDamage > 0f)
         {
             MySingletonClass.Instance.soundSystem.playChopTreeSound();
         }

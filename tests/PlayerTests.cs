@@ -115,6 +115,7 @@ public class PlayerTests : IslandTest
         Assert.Equal(294, s.inventory.dts.getWeaponWithId(20).durability);
         Assert.Equal("Tree", s.indicatorText.text);
         Assert.Equal(0.92f, s.indicator.value);
+        Assert.Contains(s.soundSystem.chopTreeSound, s.soundSystem.GetComponent<AudioSource>().oneShots);
 
         s.player.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
         s.attack.AttackButtonClick();

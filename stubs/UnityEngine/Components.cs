@@ -281,7 +281,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps the play state only; nothing is heard.
+    /// Keeps the play state, and in oneShots the clips PlayOneShot was given; nothing is heard.
     /// </summary>
     public class AudioSource : Behaviour
     {
@@ -289,9 +289,10 @@ namespace UnityEngine
         public bool loop;
         public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
+        public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
         public void Play() => isPlaying = true;
-        public void PlayOneShot(AudioClip clip) => isPlaying = true;
+        public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); isPlaying = true; }
         public void Stop() => isPlaying = false;
     }
 
