@@ -185,7 +185,8 @@ public class DragonAI : MonoBehaviour
 			break;
 
 		case AIStat.sleep:
-			_animation.CrossFadeQueued(a_Sleep.name);
+			if (!_animation.isPlaying)
+				_animation.CrossFadeQueued(a_Sleep.name);
 			break;
 
 		case AIStat.jump:

@@ -36,7 +36,8 @@ public class InitWeapon : MonoBehaviour {
 
 
 	public void UnEquipWeapon(){
-		Destroy(itemEquiped.gameObject);
+		if(itemEquiped)
+			Destroy(itemEquiped.gameObject);
 		isItemEquiped = false;
 	}
 
@@ -44,7 +45,8 @@ public class InitWeapon : MonoBehaviour {
 	/// Torch and weapon share itemEquiped, so either unequip removes whichever item is held.
 	/// </summary>
 	public void UnEquipTorch(){
-		Destroy(itemEquiped.gameObject);
+		if(itemEquiped)
+			Destroy(itemEquiped.gameObject);
 		isItemEquiped = false;
 	}
 

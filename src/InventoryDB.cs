@@ -475,6 +475,7 @@ public class InventoryDB : MonoBehaviour
                 tInv.id = tempItem.id;
                 tInv.name = tempItem.name;
                 tInv.count = tempItem.count;
+                tInv.durability = tempItem.durability;
                 dts._connection.InsertOrReplace(tInv);
             }
 
@@ -535,6 +536,7 @@ public class InventoryDB : MonoBehaviour
         tInv.id = tempItem.id;
         tInv.name = tempItem.name;
         tInv.count = tempItem.count;
+        tInv.durability = tempItem.durability;
         dts._connection.InsertOrReplace(tInv);
 
         creatingSlots();
@@ -552,6 +554,7 @@ public class InventoryDB : MonoBehaviour
         tInv.id = tempItem.id;
         tInv.name = tempItem.name;
         tInv.count = tempItem.count;
+        tInv.durability = tempItem.durability;
         dts._connection.InsertOrReplace(tInv);
         return tempItem.count;
     }

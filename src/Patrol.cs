@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 public class Patrol : MonoBehaviour
 {
@@ -26,7 +27,7 @@ public class Patrol : MonoBehaviour
 
 	void Update ()
 	{
-		if (agent.remainingDistance < 0.5f)
+		if (!agent.pathPending && agent.remainingDistance < 0.5f)
 			GotoNextPoint();
 	}
 }

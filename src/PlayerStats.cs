@@ -104,6 +104,7 @@ public class PlayerStats : MonoBehaviour
 		else
 		{
 			goldValue = PlayerPrefs.GetInt("goldValue");
+			crystalValue = PlayerPrefs.GetInt("crystalValue");
 			curHealth = PlayerPrefs.GetFloat("curHealth");
 			curEat = PlayerPrefs.GetFloat("curEat");
 			curWarmLevel = PlayerPrefs.GetFloat("curWarmLevel");

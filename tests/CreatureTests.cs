@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 using Xunit;
 
 public class CreatureTests
@@ -69,6 +70,7 @@ public class CreatureTests
         Assert.True(animation.IsPlaying("Landing"));
         EngineLoop.Run(2.5f);
         Assert.True(animation.IsPlaying("Sleep"));
+        Assert.Empty(animation.queue);
     }
 
     [Fact]
@@ -82,6 +84,8 @@ public class CreatureTests
         GameObject idle = new GameObject("Idle", typeof(NavMeshAgent));
         idle.transform.position = new Vector3(3f, 0f, 3f);
         idle.AddComponent<Patrol>().points = new Transform[0];
+        EngineLoop.Frame();
+        Assert.Equal(patrol.points[0].position, guard.GetComponent<NavMeshAgent>().destination);
         EngineLoop.Run(1.4f);
         Assert.Equal(patrol.points[1].position, guard.GetComponent<NavMeshAgent>().destination);
         EngineLoop.Run(1.4f);

@@ -89,6 +89,7 @@ public class PlayerTests : IslandTest
         s.stats.AddGold(7);
         Assert.Equal("7", s.goldText.text);
         s.stats.curHealth = 300f;
+        s.stats.crystalValue = 3;
         s.stats.saveGoldAndCrystalValue();
         PlayerPrefs.SetInt("PosX", 1);
 
@@ -99,6 +100,7 @@ public class PlayerTests : IslandTest
         s.goldText.text = "";
         EngineLoop.Frame();
         Assert.Equal(300f, loaded.curHealth);
+        Assert.Equal(3, loaded.crystalValue);
         Assert.Equal(0.6f, loaded.hpImage.fillAmount);
         Assert.Equal("7", s.goldText.text);
     }

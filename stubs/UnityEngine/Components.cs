@@ -36,11 +36,12 @@ namespace UnityEngine
 
     /// <summary>
     /// Plays one clip at a time; a clip ends after its length, then the next queued clip plays.
+    /// Each CrossFadeQueued call queues one more clip; the queue is open to tests.
     /// </summary>
     public class Animation : Behaviour
     {
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        private readonly List<string> queue = new List<string>();
+        public readonly List<string> queue = new List<string>();
         private AnimationState playing;
 
         public AnimationState this[string name] => states.TryGetValue(name, out AnimationState state) ? state : null;
@@ -51,6 +52,8 @@ namespace UnityEngine
         }
 
         public bool IsPlaying(string name) => playing?.name == name;
+
+        public bool isPlaying => playing != null;
 
         public void CrossFade(string animation)
         {
@@ -64,7 +67,7 @@ namespace UnityEngine
             {
                 Play(animation);
             }
-            else if ((queue.Count > 0 ? queue[^1] : playing.name) != animation)
+            else
             {
                 queue.Add(animation);
             }

@@ -103,27 +103,40 @@ namespace UnityEngine
             isGrounded = motion.y <= 0f;
         }
     }
+}
 
+namespace UnityEngine.AI
+{
     /// <summary>
-    /// Walks straight toward its destination at its speed; there is no navigation mesh.
+    /// Walks straight toward its destination at its speed; there is no navigation mesh. A new
+    /// destination's path is ready the next frame; until then remainingDistance still measures the
+    /// old path (zero before the first).
     /// </summary>
     public class NavMeshAgent : Behaviour
     {
-        private bool hasDestination;
-        private Vector3 target;
-        public Vector3 destination { get => target; set { target = value; hasDestination = true; } }
+        private bool hasPath;
+        private Vector3 target, pathEnd;
+        public Vector3 destination { get => target; set { target = value; pathPending = true; } }
+        public bool pathPending { get; private set; }
         public float speed = 3.5f;
         public bool autoBraking = true;
-        public float remainingDistance => Vector3.Distance(transform.position, destination);
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, pathEnd) : 0f;
 
         internal override void Tick(float deltaTime)
         {
-            if (!hasDestination)
+            if (pathPending)
+            {
+                pathEnd = target;
+                pathPending = false;
+                hasPath = true;
+                return;
+            }
+            if (!hasPath)
             {
                 return;
             }
-            Vector3 way = destination - transform.position;
-            transform.position = way.magnitude <= speed * deltaTime ? destination : transform.position + way.normalized * speed * deltaTime;
+            Vector3 way = pathEnd - transform.position;
+            transform.position = way.magnitude <= speed * deltaTime ? pathEnd : transform.position + way.normalized * speed * deltaTime;
         }
     }
 }
