@@ -10,9 +10,6 @@ public class ArrowScript : MonoBehaviour
 	private Rigidbody rb;
 	private Vector3 vel;
 
-	public ArrowScript() {
-	}
-	
 	private void Start() {
 		this.rb = GetComponent<Rigidbody>();
 		// Launch adds 30 units/s along the camera's view direction, ignoring mass.

@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class BowScript : MonoBehaviour {
 
-	public BowScript() {
-	}
-	
 	// Use this for initialization
 	private void Start() {
 

@@ -16,7 +16,7 @@ public class CoinScript : MonoBehaviour
 
     private void Awake()
     {
-        _transform = base.transform;
+        _transform = transform;
     }
 
     private void OnTriggerEnter(Collider _collider)
@@ -28,7 +28,7 @@ public class CoinScript : MonoBehaviour
             GetComponent<AudioSource>().Play();
             _collider.GetComponent<PlayerStats>().AddGold(1);
             // The short delay lets the pickup sound start before removal.
-            Object.Destroy(base.gameObject, 0.2f);
+            Object.Destroy(gameObject, 0.2f);
         }
     }
 
@@ -37,9 +37,9 @@ public class CoinScript : MonoBehaviour
         // Recovers the cached transform if Awake was skipped or it was cleared.
         if (_transform == null)
         {
-            _transform = base.transform;
+            _transform = transform;
         }
         timeDelta = Time.deltaTime;
-        _transform.Rotate((float)x_axis * timeDelta, (float)y_axis * timeDelta, (float)z_axis * timeDelta);
+        _transform.Rotate(x_axis * timeDelta, y_axis * timeDelta, z_axis * timeDelta);
     }
 }

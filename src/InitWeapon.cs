@@ -18,7 +18,7 @@ public class InitWeapon : MonoBehaviour {
 	public void EquipWeapon(GameObject weapon){
 		if(!isItemEquiped){
 			isItemEquiped = true;
-			itemEquiped = (GameObject) Instantiate(weapon, transform.position, transform.rotation);
+			itemEquiped = Instantiate(weapon, transform.position, transform.rotation);
 			itemEquiped.transform.parent = transform;
 		}
 
@@ -27,7 +27,7 @@ public class InitWeapon : MonoBehaviour {
 	public void EquipTorch(GameObject torch){
 		if(!isItemEquiped){
 			isItemEquiped = true;
-			itemEquiped = (GameObject) Instantiate(torch, transform.position, transform.rotation);
+			itemEquiped = Instantiate(torch, transform.position, transform.rotation);
 			itemEquiped.transform.parent = transform;
 		}
 		

@@ -113,7 +113,7 @@ public class InventoryDB : MonoBehaviour
             {
 
 
-                GameObject tempSlotInventory = Instantiate(prefabSlotInventory) as GameObject;
+                GameObject tempSlotInventory = Instantiate(prefabSlotInventory);
                 tempSlotInventory.transform.SetParent(containerCooking.transform);
                 tempSlotInventory.GetComponent<SlotRefenceDB>().itemId = invList[i].id;
                 // SetParent keeps the world scale by default, so the local scale is set back to 1
@@ -152,7 +152,7 @@ public class InventoryDB : MonoBehaviour
             {
 
 
-                GameObject tempSlotInventory = Instantiate(prefabSlotInventory) as GameObject;
+                GameObject tempSlotInventory = Instantiate(prefabSlotInventory);
                 tempSlotInventory.transform.SetParent(containerInventory.transform);
                 tempSlotInventory.GetComponent<SlotRefenceDB>().itemId = invList[i].id;
                 tempSlotInventory.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
@@ -181,7 +181,7 @@ public class InventoryDB : MonoBehaviour
             {
 
 
-                GameObject tempSlotInventory = Instantiate(prefabSlotInventory) as GameObject;
+                GameObject tempSlotInventory = Instantiate(prefabSlotInventory);
                 tempSlotInventory.transform.SetParent(containerInventory.transform);
                 tempSlotInventory.GetComponent<SlotRefenceDB>().itemId = invList[i].id;
                 tempSlotInventory.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);

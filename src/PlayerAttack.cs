@@ -229,7 +229,7 @@ public class PlayerAttack : MonoBehaviour
     /// </summary>
     public void AttackButtonClick()
     {
-        if (!(Time.time <= timer))
+        if (Time.time > timer)
         {
             soundSystem.playPlayerAttackSound();
             timer = Time.time + attackRate;

@@ -66,7 +66,7 @@ public class PlayerStats : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
-		MySingletonClass.Instance.referencePlayer = base.gameObject;
+		MySingletonClass.Instance.referencePlayer = gameObject;
 		indicate = Indicate();
 	}
 
@@ -93,7 +93,7 @@ public class PlayerStats : MonoBehaviour
 
 	private void Start()
 	{
-		MySingletonClass.Instance.referencePlayer = base.gameObject;
+		MySingletonClass.Instance.referencePlayer = gameObject;
 		// PosX marks a save in progress; gameIsOver deletes it so the next start is fresh.
 		if (!PlayerPrefs.HasKey("PosX"))
 		{
@@ -203,7 +203,7 @@ public class PlayerStats : MonoBehaviour
 		}
 		// Death triggers before health reaches zero, so curHealth never drops to zero or below
 		// here.
-		if (curHealth - (float)damage <= 0f)
+		if (curHealth - damage <= 0f)
 		{
 			gameIsOver();
 			StopCoroutine(diswarm);

@@ -23,14 +23,14 @@ public class RockScript : MonoBehaviour
             if (dropPrefab == null)
             {
                 dropPrefab = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-                dropPrefab.transform.position = base.transform.position + Vector3.up;
+                dropPrefab.transform.position = transform.position + Vector3.up;
             }
             else
             {
-                PoolsManager.Spawn(dropPrefab, base.transform.position, Quaternion.identity);
+                PoolsManager.Spawn(dropPrefab, transform.position, Quaternion.identity);
             }
             isDroped = true;
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 
@@ -40,7 +40,7 @@ public class RockScript : MonoBehaviour
         if (isPickupAble && _collider.CompareTag("Player"))
         {
             _collider.GetComponent<PlayerEquipSystemBark>().pickUpPanel.SetActive(true);
-            _collider.GetComponent<PlayerEquipSystemBark>().nearestDrop = base.gameObject;
+            _collider.GetComponent<PlayerEquipSystemBark>().nearestDrop = gameObject;
         }
     }
 

@@ -65,7 +65,7 @@ public class ShowAdsUnity : MonoBehaviour
                 Debug.LogError("The ad failed to be shown.");
                 if (warningAdsNotReadyDialogBoxPanel != null)
                 {
-                    warningAdsNotReadyDialogBoxPanel.SetActive(value: true);
+                    warningAdsNotReadyDialogBoxPanel.SetActive(true);
                 }
                 break;
         }
@@ -82,7 +82,7 @@ public class ShowAdsUnity : MonoBehaviour
         // again.
         if (!Advertisement.IsReady("rewardedVideo"))
         {
-            warningAdsNotReadyDialogBoxPanel.SetActive(value: true);
+            warningAdsNotReadyDialogBoxPanel.SetActive(true);
         }
         ShowOptions options = new ShowOptions
         {
@@ -107,7 +107,7 @@ public class ShowAdsUnity : MonoBehaviour
                 Debug.LogError("The ad failed to be shown.");
                 if (warningAdsNotReadyDialogBoxPanel != null)
                 {
-                    warningAdsNotReadyDialogBoxPanel.SetActive(value: true);
+                    warningAdsNotReadyDialogBoxPanel.SetActive(true);
                 }
                 break;
         }
@@ -120,7 +120,7 @@ public class ShowAdsUnity : MonoBehaviour
     {
         if (!Advertisement.IsReady("rewardedVideo"))
         {
-            warningAdsNotReadyDialogBoxPanel.SetActive(value: true);
+            warningAdsNotReadyDialogBoxPanel.SetActive(true);
         }
         ShowOptions options = new ShowOptions
         {
@@ -145,7 +145,7 @@ public class ShowAdsUnity : MonoBehaviour
                 Debug.LogError("The ad failed to be shown.");
                 if (warningAdsNotReadyDialogBoxPanel != null)
                 {
-                    warningAdsNotReadyDialogBoxPanel.SetActive(value: true);
+                    warningAdsNotReadyDialogBoxPanel.SetActive(true);
                 }
                 break;
         }

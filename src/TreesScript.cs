@@ -30,7 +30,7 @@ public class TreesScript : MonoBehaviour
             if (dropPrefab == null)
             {
                 dropPrefab = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-                dropPrefab.transform.position = base.transform.position + Vector3.up;
+                dropPrefab.transform.position = transform.position + Vector3.up;
             }
             isDroped = true;
             // Releasing the Rigidbody lets the tree fall onto terrain, which triggers the drops.
@@ -63,7 +63,7 @@ public class TreesScript : MonoBehaviour
                     PoolsManager.Spawn(dropFruit, dropTransformFruit[k].position, dropTransformFruit[k].rotation);
                 }
             }
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

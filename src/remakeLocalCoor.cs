@@ -13,21 +13,18 @@ public class remakeLocalCoor : MonoBehaviour {
 	public bool isCanChangelocalPos;
 	public bool isCanChangelocalRot;
 	
-	public remakeLocalCoor() {
-	}
-	
 	private void Start() {
 	}
 	
 	private void Update() {
 		if (this.isCanChangelocalPos) {
-			base.transform.localPosition = new Vector3(this.x, this.y, this.z);
+			transform.localPosition = new Vector3(this.x, this.y, this.z);
 		}
 		
 		if (this.isCanChangelocalRot) {
 			// Values are written as entered, not normalised; Quaternion takes x, y, z, w, so ay
 			// goes second.
-			base.transform.localRotation = new Quaternion(this.ax, this.ay, this.az, this.aw);
+			transform.localRotation = new Quaternion(this.ax, this.ay, this.az, this.aw);
 		}
 		
 	}

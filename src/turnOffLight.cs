@@ -6,11 +6,8 @@ public class turnOffLight : MonoBehaviour {
 	private float timer;
 	private Light _light;
 	
-	public turnOffLight() {
-	}
-	
 	private void Start() {
-		this._light = base.GetComponent<Light>();
+		this._light = GetComponent<Light>();
 	}
 	
 	private void Update() {
