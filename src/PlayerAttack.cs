@@ -79,8 +79,8 @@ public class PlayerAttack : MonoBehaviour
             MySingletonClass.Instance.soundSystem.playChopTreeSound();
         }
         Debug.Log(th.transform.gameObject);
-        TreesScript component = th.gameObject.GetComponent<TreesScript>();
-        component.Chopped(treeDamage);
+        TreesScript tree = th.gameObject.GetComponent<TreesScript>();
+        tree.Chopped(treeDamage);
         if (GetComponent<PlayerEquipSystemBark>().weaponEquiped != null && GetComponent<PlayerEquipSystemBark>().weaponEquiped.GetComponent<DB_Item>().nameRes != "Axe")
         {
             disDurabilityMultiplyer = 2;
@@ -91,7 +91,7 @@ public class PlayerAttack : MonoBehaviour
         }
         equipSystem.desDurability(disDurability * disDurabilityMultiplyer);
         // Both HP fields are floats, so the bar gets a fraction; 30 of 50 gives 0.6.
-        indicator.value = component.curHP / component.maxHP;
+        indicator.value = tree.curHP / tree.maxHP;
         indicatorText.text = th.nameObject;
     }
 
@@ -103,11 +103,11 @@ public class PlayerAttack : MonoBehaviour
     {
         audioSource.PlayOneShot(stoneClip);
         Debug.Log(th.transform.gameObject);
-        RockScript component = th.gameObject.GetComponent<RockScript>();
-        component.Mined(rockDamage);
+        RockScript rock = th.gameObject.GetComponent<RockScript>();
+        rock.Mined(rockDamage);
         // Read after Mined, which can destroy the rock at zero HP; the component is still readable
         // this frame.
-        indicator.value = component.curHP / component.maxHP;
+        indicator.value = rock.curHP / rock.maxHP;
         indicatorText.text = "Rock";
         if (GetComponent<PlayerEquipSystemBark>().weaponEquiped != null && GetComponent<PlayerEquipSystemBark>().weaponEquiped.GetComponent<DB_Item>().nameRes != "PickAxe")
         {
@@ -126,16 +126,16 @@ public class PlayerAttack : MonoBehaviour
     private void HitGhost(TypeHolder th)
     {
         Debug.Log(th.gameObject);
-        AnimatorCreeps component = th.transform.GetComponent<AnimatorCreeps>();
-        component.currentHeath -= creepDamage;
+        AnimatorCreeps creep = th.transform.GetComponent<AnimatorCreeps>();
+        creep.currentHeath -= creepDamage;
         // Hitting a cow makes it able to attack.
-        if (component._animals == AnimatorCreeps.Animal.Cow)
+        if (creep._animals == AnimatorCreeps.Animal.Cow)
         {
-            component.isCanAttack = true;
+            creep.isCanAttack = true;
         }
         disDurabilityMultiplyer = 1;
         equipSystem.desDurability(disDurability * disDurabilityMultiplyer);
-        indicator.value = component.currentHeath / component.maxHeath;
+        indicator.value = creep.currentHeath / creep.maxHeath;
         indicatorText.text = "Creep";
     }
 

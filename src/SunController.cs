@@ -63,12 +63,10 @@ public class SunController : MonoBehaviour
         // Fraction of the day in [0,1); 150 s of 600 gives 0.25.
         currenDayTime_dayLong = currenDayTime / dayLong - Mathf.Floor(currenDayTime / dayLong);
         currenDayTime += Time.deltaTime;
-        float num = 1f;
         // Anything at or below 0.15 or from 0.67 up resets to sunset, which arms the night
         // transition.
         if (currenDayTime_dayLong <= 0.15f || currenDayTime_dayLong >= 0.67f)
         {
-            num = 1f;
             state = dayState.sunset;
         }
         else if (currenDayTime_dayLong <= 0.17f)
@@ -83,7 +81,6 @@ public class SunController : MonoBehaviour
                 // 100 steps of dayLong*0.0025 s each; at 600 s a fade takes 150 s.
                 StartCoroutine(FadeNight(dayLong * 0.15f / 60f));
             }
-            num = Mathf.Clamp01((currenDayTime_dayLong - 0.25f) * 50f);
         }
         else if (currenDayTime_dayLong >= 0.65f)
         {
@@ -94,7 +91,6 @@ public class SunController : MonoBehaviour
                 MySingletonClass.Instance.isNight = false;
                 StartCoroutine(FadeDay(dayLong * 0.15f / 60f));
             }
-            num = Mathf.Clamp01(1f - (currenDayTime_dayLong - 0.7f)) * 50f;
         }
         // One full pitch turn per day plus 60 degrees of yaw.
         sunAxis.Rotate(360f / dayLong * Time.deltaTime, 60f / dayLong * Time.deltaTime, 0f);

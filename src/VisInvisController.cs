@@ -11,8 +11,7 @@ public class VisInvisController : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 	th = GetComponent<TypeHolder> ();
-		string qw = th.nameObject;
-		switch(qw){
+		switch(th.nameObject){
 		case ("Creep"):
 			switch(th.Serial){
 			case (1):
